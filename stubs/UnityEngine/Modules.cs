@@ -8,7 +8,7 @@ namespace UnityEngine.SceneManagement
     // A scene here is only its name: loading records it, unloading forgets it.
     public static class SceneManager
     {
-        public static readonly List<string> loadedScenes = new List<string>();
+        public static readonly List<string> loadedScenes = new();
 
         public static void LoadScene(string sceneName, LoadSceneMode mode) => loadedScenes.Add(sceneName);
 
