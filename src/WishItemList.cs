@@ -95,6 +95,7 @@ public class WishItemList : MonoBehaviour
         panelTransform.gameObject.SetActive(true);
         playerTransform = pTran;
         // The panel hides itself three seconds after it is shown.
+        StopAllCoroutines();
         StartCoroutine(Fade());
     }
 

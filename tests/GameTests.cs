@@ -100,6 +100,8 @@ public class GameTests
 
         Transform player = GameObject.Find("Player").transform;
         wishList.ShowItemList(player);
+        Frames(2);
+        wishList.ShowItemList(player);
         Frames(5);
         Assert.True(wishList.IsOpen());
         Assert.Equal(player.position + new Vector3(5, 0, 5), wishList.panelTransform.position);

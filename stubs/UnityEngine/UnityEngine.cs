@@ -149,6 +149,7 @@ public class MonoBehaviour : Behaviour
     internal bool started;
 
     public void StartCoroutine(IEnumerator routine) => Engine.Resume(this, routine);
+    public void StopAllCoroutines() => Engine.waiting.RemoveAll(w => w.owner == this);
 }
 
 // Positions are world positions; a parent's move does not carry its children.
@@ -266,7 +267,7 @@ public class Camera : Behaviour
 
 public static class Engine
 {
-    static List<(MonoBehaviour owner, IEnumerator routine, float due)> waiting = new();
+    internal static List<(MonoBehaviour owner, IEnumerator routine, float due)> waiting = new();
 
     internal const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
