@@ -302,8 +302,7 @@ public static class Engine
         }
         foreach (var w in due)
         {
-            waiting.Remove(w);
-            if (w.owner)
+            if (waiting.Remove(w) && w.owner)
             {
                 Resume(w.owner, w.routine);
             }
